@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace TALVEVIK.RPC
 {
-    using Type = TALVEVIK.RPC.Type;
 
     /// <summary>
     /// Raised by the transport for a closed connection or a socket failure. AClient treats it as a

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace TALVEVIK.RPC
 {
-    using Type = TALVEVIK.RPC.Type;
 
     /// <summary>
     /// The name becomes the key under which the matching value is handed to the method delegate.

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 
 namespace TALVEVIK.RPC
 {
-    using Type = TALVEVIK.RPC.Type;
     /// <summary>
     /// Sent as element "R" with "e" = "1"/"0", the call id and exactly one "V" child.
     /// </summary>
@@ -94,7 +93,7 @@ namespace TALVEVIK.RPC
 							{ "c", new Value(errorCode) },
 							{ "t", new Value(errorText) }
 						}
-					)
+					), true
 			);
 		}
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 namespace TALVEVIK.RPC
 {
-    using Type = TALVEVIK.RPC.Type;
 
     /// <summary>
     /// Ordering used for Map keys. Names are compared first with culture-sensitive string

@@ -148,10 +148,10 @@ namespace monitor
 
 			this.AddMethod("lcnpchk.newMessage",
 				(new ParamsCreator() |
-				new Param("timeStamp", TypeDef.DATETIME) |
-				new Param("desc", TypeDef.INTEGER) |
-				new Param("text", TypeDef.STRING)).Get(),
-				TypeDef.NO_RESULT,
+				new Param("timeStamp", TypeDef.TDATETIME) |
+				new Param("desc", TypeDef.TINT) |
+				new Param("text", TypeDef.TSTRING)).Get(),
+				TypeDef.TVOID,
 				RpcMethodNewMessage
 			);
 		}
@@ -482,16 +482,6 @@ namespace monitor
 			Application.SetCompatibleTextRenderingDefault(false);
 			Application.Run(new MainForm());
 		}
-	}
-
-	public class RpcStatisticsValue
-	{
-		public string name;
-		public string type;
-		public bool valueBool;
-		public int valueInt;
-		public double valueDouble;
-		public string valueString;
 	}
 
 }
