@@ -196,6 +196,8 @@ namespace tests
 		{
 			if(ui.IsAlive)
 			{
+				// Closing while a dialog is still ending would leave the main loop running.
+				Paths.WaitFor(() => Ui(() => Application.OpenForms.Count) == 1, "the dialogs to close");
 				Post(() => Form.Close());
 				ui.Join(20000);
 			}

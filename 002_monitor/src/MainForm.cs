@@ -106,6 +106,9 @@ namespace monitor
 			catch(ObjectDisposedException)
 			{
 			}
+			catch(InvalidOperationException)	// Mono: the window handle is already gone at close
+			{
+			}
 		}
 
 
