@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
 using TALVEVIK.RPC;
@@ -122,6 +123,16 @@ namespace tests
 			Assert.Null(error);
 		}
 
+		/// <summary>Sets the local service that the monitor finds; a running one makes it connect at start.</summary>
+		public static void SetService(ServiceControllerStatus status)
+		{
+			ServiceController service = new ServiceController() { ServiceName = "TALVEVIK-PCHK Service" };
+			if(service.Status != status)
+			{
+				if(status == ServiceControllerStatus.Running) service.Start(); else service.Stop();
+			}
+		}
+
 		public T Ui<T>(Func<T> f) { return (T)Form.Invoke(f); }
 		public void Ui(Action a) { Form.Invoke(a); }
 		/// <summary>Runs on the UI thread without waiting, for actions that open modal dialogs.</summary>
@@ -196,10 +207,11 @@ namespace tests
 		{
 			if(ui.IsAlive)
 			{
-				// Closing while a dialog is still ending would leave the main loop running.
+				// Closing while a dialog's loop is still ending would leave the main loop running.
 				Paths.WaitFor(() => Ui(() => Application.OpenForms.Count) == 1, "the dialogs to close");
+				Thread.Sleep(500);
 				Post(() => Form.Close());
-				ui.Join(20000);
+				Assert.True(ui.Join(20000), "the monitor did not close");
 			}
 		}
 	}

@@ -16,19 +16,10 @@ namespace tests
 	{
 		static readonly string Admin = PchkSettings.GenerateUserString("admin", "secret");
 
-		static void SetService(ServiceControllerStatus status)
-		{
-			ServiceController service = new ServiceController() { ServiceName = "TALVEVIK-PCHK Service" };
-			if(service.Status != status)
-			{
-				if(status == ServiceControllerStatus.Running) service.Start(); else service.Stop();
-			}
-		}
-
 		/// <summary>Starts the monitor, which connects by itself to the local service.</summary>
 		static Monitor Connected()
 		{
-			SetService(ServiceControllerStatus.Running);
+			Monitor.SetService(ServiceControllerStatus.Running);
 			Monitor m = new Monitor();
 			m.SkipLicense();
 			WaitConnected(m);
@@ -195,7 +186,7 @@ namespace tests
 		{
 			using(Pchk pchk = new Pchk())
 			{
-				SetService(ServiceControllerStatus.Running);
+				Monitor.SetService(ServiceControllerStatus.Running);
 				using(Monitor m = new Monitor())
 				{
 					m.SkipLicense();
@@ -231,7 +222,7 @@ namespace tests
 			using(Pchk pchk = new Pchk())
 			{
 				Pchk.StoreUser(Admin);
-				SetService(ServiceControllerStatus.Running);
+				Monitor.SetService(ServiceControllerStatus.Running);
 				using(Monitor m = new Monitor())
 				{
 					m.AnswerMessageBox("no licensed connection");
@@ -298,7 +289,7 @@ namespace tests
 			using(Pchk pchk = new Pchk())
 			{
 				Pchk.StoreUser(Admin);
-				SetService(ServiceControllerStatus.Stopped);
+				Monitor.SetService(ServiceControllerStatus.Stopped);
 				using(Monitor m = new Monitor())
 				{
 					m.Ui(() => m.Get<RadioButton>("radioButtonRemoteMachine").Checked = true);

@@ -9,19 +9,10 @@ namespace tests
 	/// <summary>The monitor's own jobs, with the local service stopped so that it does not connect.</summary>
 	public class MonitorStartTests
 	{
-		static void SetService(ServiceControllerStatus status)
-		{
-			ServiceController service = new ServiceController() { ServiceName = "TALVEVIK-PCHK Service" };
-			if(service.Status != status)
-			{
-				if(status == ServiceControllerStatus.Running) service.Start(); else service.Stop();
-			}
-		}
-
 		[Fact]
 		public void StartsAndReportsABrokenConfig()
 		{
-			SetService(ServiceControllerStatus.Stopped);
+			Monitor.SetService(ServiceControllerStatus.Stopped);
 			using(Monitor m = new Monitor())
 			{
 				m.WaitMessage("TALVEVIK-PCHK  Monitor has started");
@@ -39,7 +30,7 @@ namespace tests
 		[Fact]
 		public void StartsAndStopsTheServiceAndCannotReachARemoteOne()
 		{
-			SetService(ServiceControllerStatus.Stopped);
+			Monitor.SetService(ServiceControllerStatus.Stopped);
 			using(Monitor m = new Monitor())
 			{
 				m.WaitMessage("PCHK Service is not running.");
@@ -64,7 +55,7 @@ namespace tests
 		[Fact]
 		public void SwitchesToGermanAndKeepsItInTheSavedSettings()
 		{
-			SetService(ServiceControllerStatus.Stopped);
+			Monitor.SetService(ServiceControllerStatus.Stopped);
 			string configDir;
 			using(Monitor m = new Monitor())
 			{
@@ -92,7 +83,7 @@ namespace tests
 		[Fact]
 		public void HelpOpensTheLanguagesHelpFile()
 		{
-			SetService(ServiceControllerStatus.Stopped);
+			Monitor.SetService(ServiceControllerStatus.Stopped);
 			string dir = Paths.NewTempDir();
 			string viewer = Path.Combine(dir, "viewer.sh"), seen = Path.Combine(dir, "seen");
 			File.WriteAllText(viewer, "#!/bin/sh\necho \"$@\" > " + seen + "\n");
