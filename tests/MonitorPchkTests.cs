@@ -197,6 +197,7 @@ namespace tests
 					m.Answer(config, DialogResult.Cancel);
 					m.AnswerMessageBox("cannot start");
 					m.WaitMessage("PCHK configuration was not completed.");
+					Paths.WaitFor(() => pchk.Has("monitor disconnected"), "the aborted connection to close");
 					Assert.True(Settings()["noUser"].GetAsBool());
 
 					m.Click("buttonConnect");

@@ -488,6 +488,7 @@ namespace monitor
 		
 		private void Connect()
 		{
+			MyClient client = null;
 			try
 			{
 				// Tear down any earlier client, poller and message thread before building the new
@@ -495,7 +496,7 @@ namespace monitor
 				Disconnect();
 
 				// create client
-				MyClient client = new MyClient(this.textBoxServerAddress.Text, int.Parse(this.textBoxServerPort.Text), this);
+				client = new MyClient(this.textBoxServerAddress.Text, int.Parse(this.textBoxServerPort.Text), this);
 
 				// connect client
 				if(!client.Connect(40000))
@@ -637,6 +638,8 @@ namespace monitor
 				// started.
 				AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Red, ex.Message);
 				Disconnect();
+				if(client != null && this.myClient == null)
+					client.Disconnect();
 			}
 		}
 		
