@@ -72,6 +72,24 @@ namespace tests
 		}
 
 		[Fact]
+		public void SendsTheChosenLanguageToTheConnectedPchk()
+		{
+			using(Pchk pchk = new Pchk())
+			{
+				Pchk.StoreUser(Admin);
+				using(Monitor m = Connected())
+				{
+					m.Ui(() => {
+						foreach(ToolStripItem item in m.Get<ContextMenuStrip>("contextMenuStripLocale").Items)
+							if(item.Text == "Deutsch") item.PerformClick();
+					});
+					Assert.Equal("de", Settings()["settings"].GetAsStruct()["language"].GetAsString());
+					Assert.Equal("Einstellungen...", m.Text("buttonSettings"));
+				}
+			}
+		}
+
+		[Fact]
 		public void ShowsThePchksMessagesInTheirColours()
 		{
 			using(Pchk pchk = new Pchk())
