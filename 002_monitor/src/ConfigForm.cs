@@ -77,28 +77,27 @@ namespace monitor
 
 		private void buttonProductKey_Click(object sender, EventArgs e)
 		{
-			EnterKeyFormParams enterKeyFormParams = new EnterKeyFormParams(this.licenseInfo.Licensee, "");
-			if(new EnterKeyForm(enterKeyFormParams, true).ShowDialog(this) != DialogResult.OK)
-				return;
-			try
-			{
-				this.licenseInfo = callback.NotifySetProductKey(enterKeyFormParams.Licensee, enterKeyFormParams.Key, this.licenseInfo, callback.GetClient());
-				ShowLicenseInfo();
-			}
-			catch(Exception ex)
-			{
-				MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Stop);
-			}
+			EnterKey(true);
 		}
 
 		private void buttonUpgradeKey_Click(object sender, EventArgs e)
 		{
-			EnterKeyFormParams enterKeyFormParams = new EnterKeyFormParams("", "");
-			if(new EnterKeyForm(enterKeyFormParams, false).ShowDialog(this) != DialogResult.OK)
+			EnterKey(false);
+		}
+
+		/// <summary>
+		/// Sends a product or upgrade key through the main form; its refusal is shown here.
+		/// </summary>
+		private void EnterKey(bool productKey)
+		{
+			EnterKeyFormParams enterKeyFormParams = new EnterKeyFormParams(productKey ? this.licenseInfo.Licensee : "", "");
+			if(new EnterKeyForm(enterKeyFormParams, productKey).ShowDialog(this) != DialogResult.OK)
 				return;
 			try
 			{
-				this.licenseInfo = callback.NotifyUpgradeKeyAdded(enterKeyFormParams.Key, this.licenseInfo, callback.GetClient());
+				this.licenseInfo = productKey ?
+					callback.NotifySetProductKey(enterKeyFormParams.Licensee, enterKeyFormParams.Key, this.licenseInfo, callback.GetClient()) :
+					callback.NotifyUpgradeKeyAdded(enterKeyFormParams.Key, this.licenseInfo, callback.GetClient());
 				ShowLicenseInfo();
 			}
 			catch(Exception ex)
