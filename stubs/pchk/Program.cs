@@ -41,7 +41,7 @@ namespace pchk
 				else
 					port = int.Parse(args[i]);
 			}
-			StartHostListener((int)settings["hostTCPPort"].GetAsInt());
+			StartHostListener(settings["hostTCPPort"].GetAsInt());
 			new Thread(SearchMain) { IsBackground = true }.Start();
 
 			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
