@@ -147,6 +147,15 @@ namespace tests
 
 		public string Text(string control) { return Ui(() => Get<Control>(control).Text); }
 
+		/// <summary>Picks a language from the flag button's menu.</summary>
+		public void ChooseLanguage(string caption)
+		{
+			Ui(() => {
+				foreach(ToolStripItem item in Get<ContextMenuStrip>("contextMenuStripLocale").Items)
+					if(item.Text == caption) item.PerformClick();
+			});
+		}
+
 		public void Click(string button) { Post(() => Get<Button>(button).PerformClick()); }
 
 		/// <summary>Calls a private handler of the form, as its control's event would.</summary>

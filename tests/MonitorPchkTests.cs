@@ -79,10 +79,7 @@ namespace tests
 				Pchk.StoreUser(Admin);
 				using(Monitor m = Connected())
 				{
-					m.Ui(() => {
-						foreach(ToolStripItem item in m.Get<ContextMenuStrip>("contextMenuStripLocale").Items)
-							if(item.Text == "Deutsch") item.PerformClick();
-					});
+					m.ChooseLanguage("Deutsch");
 					Assert.Equal("de", Settings()["settings"].GetAsStruct()["language"].GetAsString());
 					Assert.Equal("Einstellungen...", m.Text("buttonSettings"));
 				}

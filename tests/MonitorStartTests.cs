@@ -61,10 +61,7 @@ namespace tests
 			{
 				configDir = m.ConfigDir;
 				Assert.Equal("Connect to PCHK Service", m.Text("buttonConnect"));
-				m.Ui(() => {
-					foreach(ToolStripItem item in m.Get<ContextMenuStrip>("contextMenuStripLocale").Items)
-						if(item.Text == "Deutsch") item.PerformClick();
-				});
+				m.ChooseLanguage("Deutsch");
 				Assert.Equal("Mit PCHK-Dienst verbinden", m.Text("buttonConnect"));
 				Assert.Equal("Anzeige anhalten", m.Text("checkBoxHaltDisplay"));
 			}
