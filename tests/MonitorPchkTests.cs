@@ -279,19 +279,27 @@ namespace tests
 			using(Pchk pchk = new Pchk("--protocol 1.1"))
 			{
 				Pchk.StoreUser(Admin);
-				string image = Path.Combine(Paths.NewTempDir(), "image.bin");
+				string dir = Paths.NewTempDir(), empty = Path.Combine(dir, "empty.bin"), image = Path.Combine(dir, "image.bin");
+				File.WriteAllBytes(empty, new byte[0]);
 				File.WriteAllBytes(image, new byte[1000]);
 				using(Monitor m = Connected())
 				{
-					m.Ui(() => m.Get<OpenFileDialog>("openFileDialogUpdateFirmware").FileName = image);
-					m.Click("buttonUpdateFirmware");
-					Form files = m.WaitDialog("DialogForm");
-					m.Post(() => files.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick());
-					m.AnswerMessageBox("Do you really want to replace", DialogResult.Yes);
+					Action<string> chooseAndConfirm = file =>
+					{
+						m.Ui(() => m.Get<OpenFileDialog>("openFileDialogUpdateFirmware").FileName = file);
+						m.Click("buttonUpdateFirmware");
+						Form files = m.WaitDialog("DialogForm");
+						m.Post(() => files.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick());
+						m.AnswerMessageBox("Do you really want to replace", DialogResult.Yes);
+					};
+					chooseAndConfirm(empty);
 					Form login = m.WaitDialog("UserLoginForm");
 					m.Fill(login, "textBoxUser", "admin");
 					m.Fill(login, "textBoxPassword", "secret");
 					m.Press(login, "buttonOK");
+					m.WaitMessage("Update firmware failed: The firmware image is empty.");
+					Assert.True(m.Ui(() => m.Get<Button>("buttonSettings").Enabled));
+					chooseAndConfirm(image);
 					m.AnswerMessageBox("The device will now restart");
 					Assert.True(pchk.Has("firmware image of 1000 bytes"));
 					m.WaitMessage("Disconnected from PCHK configuration");

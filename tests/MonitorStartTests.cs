@@ -24,7 +24,10 @@ namespace tests
 			Directory.CreateDirectory(Path.Combine(configDir, "TALVEVIK-PCHK Monitor"));
 			File.WriteAllText(Path.Combine(configDir, "TALVEVIK-PCHK Monitor", "lcnpchkmonitorconfig.xml"), "<TalvevikPchkMonitorConfiguration><General/></TalvevikPchkMonitorConfiguration>");
 			using(Monitor m = new Monitor(configDir))
+			{
 				m.WaitMessage("Error while loading Monitor settings. Defaults are used.");
+				Assert.Contains("TALVEVIK-PCHK  Monitor has started", m.Messages);
+			}
 		}
 
 		[Fact]

@@ -155,6 +155,7 @@ namespace monitor
 			this.statisticsPoller.AutoReset = false;
 			this.richTextBoxMessages.Text = string.Format(I18N._("{0} Monitor has started", ApplicationCultureInfo), this.sets.AppName);
 			this.labelCopyright.Text = this.sets.AppCopyright;
+			this.clearMessagesLineCount = this.sets.ClearMessagesLineCount;
 			if(loadError)
 				AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Red, I18N._("Error while loading Monitor settings. Defaults are used.", ApplicationCultureInfo));
 			this.textBoxServerAddress.Text = this.sets.ServerAddress;
@@ -165,8 +166,6 @@ namespace monitor
 			// The radio selection that follows fires radioButtonMachine_CheckedChanged. For the
 			// local machine that runs UpdateService, which sets serviceFound, and the final remote
 			// switch relies on that result.
-			this.clearMessagesLineCount = this.sets.ClearMessagesLineCount;
-
 			// select local or remote machine
 			if(this.serviceController.MachineName == ".")
 				this.radioButtonLocalMachine.Checked = true;
@@ -1522,34 +1521,41 @@ namespace monitor
 					byte[] firmwareData = File.ReadAllBytes(this.openFileDialogUpdateFirmware.FileName);
 					if(this.LoginIntoPchk())
 					{
-						lock(this.myClient)
+						try
 						{
-							MethodResponse response;
-							// Always sends the stored user; this call has no local variant.
-							if(!this.myClient.SendCall(new Call("lcnpchk.updateFirmware", (new ValuesCreator() | (Value)this.pchkSettings.User | (Value)firmwareData).Get()), out response))
-								throw new Exception(string.Format(I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
-							if(response.IsException())
-								throw new Exception(string.Format(I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._(response.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo)));
+							lock(this.myClient)
+							{
+								MethodResponse response;
+								// Always sends the stored user; this call has no local variant.
+								if(!this.myClient.SendCall(new Call("lcnpchk.updateFirmware", (new ValuesCreator() | (Value)this.pchkSettings.User | (Value)firmwareData).Get()), out response))
+									throw new Exception(string.Format(I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
+								if(response.IsException())
+									throw new Exception(string.Format(I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._(response.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo)));
 							
-							// True means the device restarts by itself, so the connection is
-							// dropped now. False means it must be restarted by hand.
-							if(response.GetReturnValue().GetAsBool())
-							{
-								Disconnect();
-								MessageBox.Show(
-									this,
-									I18N._("Firmware was replaced. The device will now restart.\nPlease wait and then reconnect.", ApplicationCultureInfo),
-									this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk
-								);
+								// True means the device restarts by itself, so the connection is
+								// dropped now. False means it must be restarted by hand.
+								if(response.GetReturnValue().GetAsBool())
+								{
+									Disconnect();
+									MessageBox.Show(
+										this,
+										I18N._("Firmware was replaced. The device will now restart.\nPlease wait and then reconnect.", ApplicationCultureInfo),
+										this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk
+									);
+								}
+								else
+								{
+									MessageBox.Show(
+										this,
+										I18N._("Firmware was replaced. You have to restart the device manually.", ApplicationCultureInfo),
+										this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk
+									);
+								}
 							}
-							else
-							{
-								MessageBox.Show(
-									this,
-									I18N._("Firmware was replaced. You have to restart the device manually.", ApplicationCultureInfo),
-									this.GetAppMonitorName(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk
-								);
-							}
+						}
+						catch(Exception ex)
+						{
+							AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Red, ex.Message);
 						}
 					}
 				}
