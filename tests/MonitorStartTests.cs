@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.ServiceProcess;
 using System.Windows.Forms;
 using Xunit;
@@ -34,9 +35,15 @@ namespace tests
 		public void StartsAndStopsTheServiceAndCannotReachARemoteOne()
 		{
 			Monitor.SetService(ServiceControllerStatus.Stopped);
-			using(Monitor m = new Monitor())
+			// With another AppName the service is shown without its "TALVEVIK-" prefix.
+			string configDir = Paths.NewTempDir();
+			Directory.CreateDirectory(Path.Combine(configDir, "TALVEVIK-PCHK Monitor"));
+			File.WriteAllText(Path.Combine(configDir, "TALVEVIK-PCHK Monitor", "lcnpchkmonitorconfig.xml"),
+				File.ReadAllText(Path.Combine(Paths.MonitorDir, "Data", "defaultConfig.xml")).Replace("<AppName>TALVEVIK-PCHK </AppName>", "<AppName>OEM-PCHK </AppName>"));
+			using(Monitor m = new Monitor(configDir))
 			{
 				m.WaitMessage("PCHK Service is not running.");
+				Assert.Equal("PCHK Service", m.Text("textBoxServiceName"));
 				Assert.True(m.Ui(() => m.Get<Button>("buttonStartService").Enabled));
 				m.Click("buttonStartService");
 				m.WaitMessage("PCHK Service started");
@@ -46,6 +53,14 @@ namespace tests
 				m.WaitMessage("PCHK Service stopped");
 				Assert.True(m.Ui(() => m.Get<Button>("buttonStartService").Enabled));
 				Assert.False(m.Ui(() => m.Get<Button>("buttonStopService").Enabled));
+
+				// Enter in the address box keeps the service's real name.
+				Func<int> serviceInfos = () => m.Messages.Split('\n').Count(l => l.Contains("Get PCHK Service info"));
+				int before = serviceInfos();
+				m.Handler("textBoxAddress_KeyPress", m.Get<TextBox>("textBoxServerAddress"), new KeyPressEventArgs('\r'));
+				Paths.WaitFor(() => serviceInfos() > before, "the service info");
+				Assert.DoesNotContain("Cannot open service", m.Messages);
+				Assert.True(m.Ui(() => m.Get<Button>("buttonStartService").Enabled));
 
 				m.Ui(() => m.Get<RadioButton>("radioButtonRemoteMachine").Checked = true);
 				m.Ui(() => m.Get<TextBox>("textBoxServerAddress").Text = "remote-pchk");

@@ -1,5 +1,8 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml;
 using TALVEVIK.RPC;
 using Xunit;
@@ -53,8 +56,19 @@ namespace tests
 		[Fact]
 		public void DisconnectEndsTheConnectionAndCancelledCallsAreForgotten()
 		{
+			// A call that times out while the peer is not up yet is not sent once it is.
+			Client early = new Client(new TCPTransportClient("127.0.0.1", 4220, 1000, 1000), 300, true);
+			early.ConnectAsync();
+			MethodResponse response;
+			Assert.False(early.SendCall(new Call("lcnpchk.getRtcSyncSettings", new Vector<Value>()), out response, 900));
 			using(Pchk pchk = new Pchk())
 			{
+				Assert.True(early.WaitForConnection(5000));
+				Assert.True(early.SendCall(new Call("lcnpchk.getProtocolVersion", new Vector<Value>()), out response, 5000));
+				Paths.WaitFor(() => pchk.Has("call lcnpchk.getProtocolVersion"), "the later call");
+				Assert.False(pchk.Has("call lcnpchk.getRtcSyncSettings"));
+				Assert.True(early.Disconnect(5000));
+
 				Callback callback = new Callback();
 				Client client = new Client(new TCPTransportClient("localhost", 4220, 1000, 1000), 2000, false, callback);
 				client.ConnectAsync();
@@ -66,6 +80,28 @@ namespace tests
 				Assert.True(callback.Lost.WaitOne(0));
 				Paths.WaitFor(() => pchk.Has("monitor disconnected"), "the peer to see the disconnect");
 			}
+		}
+
+		[Fact]
+		public void NoCallIsQueuedWhileAllIdsAwaitAResponse()
+		{
+			TcpListener silentPeer = new TcpListener(IPAddress.Loopback, 0);
+			silentPeer.Start();
+			Client client = new Client(new TCPTransportClient("127.0.0.1", ((IPEndPoint)silentPeer.LocalEndpoint).Port, 1000, 1000), 1000, false);
+			client.ConnectAsync();
+			Socket peer = silentPeer.AcceptSocket();
+			Assert.True(client.WaitForConnection(5000));
+			Call call = new Call("m", new Vector<Value>());
+			for(int sent = 0; sent <= byte.MaxValue; )
+			{
+				if(client.SendCallAsync(call) != null) ++sent; else Thread.Sleep(10);
+			}
+			Task<PendingCall> next = Task.Run(() => client.SendCallAsync(call));
+			Assert.True(next.Wait(5000), "SendCallAsync hangs when no id is free");
+			Assert.Null(next.Result);
+			Assert.True(client.Disconnect(5000));
+			peer.Close();
+			silentPeer.Stop();
 		}
 
 		[Fact]
@@ -122,6 +158,10 @@ namespace tests
 			Assert.Equal("two", got[6].GetAsArray()[1].GetAsString());
 			Assert.Equal(new byte[] { 0, 1, 255 }, got[7].GetAsBytes());
 			Assert.True(got[8].Equals(new Value(when)));
+			// Structs and arrays compare by content, not by the identity of their items.
+			Assert.True(got[5].Equals(values[5]));
+			Assert.True(got[6].Equals(values[6]));
+			Assert.False(got[6].Equals(new Value((new ValuesCreator() | 1 | "three").Get())));
 
 			foreach(string bad in new[] { "<V t=\"int\">x1</V>", "<V t=\"nope\">1</V>", "<V>1</V>", "<V t=\"stct\"><M><V t=\"int\">1</V></M></V>", "<V t=\"bytes\">!!</V>" })
 			{

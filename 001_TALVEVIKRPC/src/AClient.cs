@@ -213,11 +213,18 @@ namespace TALVEVIK.RPC
                             OnConnectionLost();
                             // The call is requeued under the same id and the semaphore count is
                             // restored, so it is written again once reconnected. Its pending entry
-                            // is left untouched.
+                            // is left untouched. A call that was cancelled meanwhile is dropped, and
+                            // so is one that finds the queue refilled to the semaphore's maximum.
                             lock (calls)
                             {
-                                calls.Add(callId, call);
-                                callsSem.Release();
+                                lock (pendingCalls)
+                                {
+                                    if (pendingCalls.ContainsKey(callId) && calls.Count < LCNRPC_ACLIENT_MAXPENDINGCALLSQUEUELENGTH)
+                                    {
+                                        calls.Add(callId, call);
+                                        callsSem.Release();
+                                    }
+                                }
                             }
                         }
                         break;
@@ -260,15 +267,17 @@ namespace TALVEVIK.RPC
                     return null;
                 lock (pendingCalls)
                 {
-                    // Release happens before Add, but under the calls lock. The worker takes the
-                    // same lock before dequeuing, so it never sees the count without the entry.
-                    callsSem.Release();
-
-                    // Skips ids that still await a response, wrapping from 255 to 0.
-                    while (pendingCalls.ContainsKey(++currCallId))
-                        ;
+                    // Skips ids that still await a response or are still queued, wrapping from 255
+                    // to 0. When all 256 ids are taken, no call can be sent until one is freed.
+                    int triedIds = 0;
+                    while (pendingCalls.ContainsKey(++currCallId) || calls.ContainsKey(currCallId))
+                        if (++triedIds > byte.MaxValue)
+                            return null;
 
                     calls.Add(currCallId, call);
+                    // Release happens after Add, under the calls lock. The worker takes the same
+                    // lock before dequeuing, so it never sees the count without the entry.
+                    callsSem.Release();
                     PendingCall pendingCall = new PendingCall(currCallId);
                     pendingCalls.Add(currCallId, pendingCall);
                     return pendingCall;
@@ -277,11 +286,19 @@ namespace TALVEVIK.RPC
         }
         public bool CancelPendingCall(PendingCall pendingCall)
         {
-            lock (pendingCalls)
+            lock (calls)
             {
-                // Once removed, a late response with this id is consumed and ignored, and the id
-                // can be reused.
-                return pendingCalls.Remove(pendingCall.GetId());
+                lock (pendingCalls)
+                {
+                    // A copy still queued is dropped with its semaphore count, so it is never
+                    // written. If the worker has already taken that count, the copy is written and
+                    // its response ignored.
+                    if (calls.ContainsKey(pendingCall.GetId()) && callsSem.WaitOne(0, false))
+                        calls.Remove(pendingCall.GetId());
+                    // Once removed, a late response with this id is consumed and ignored, and the id
+                    // can be reused.
+                    return pendingCalls.Remove(pendingCall.GetId());
+                }
             }
         }
 
@@ -411,7 +428,16 @@ namespace TALVEVIK.RPC
                 int callId = int.Parse(xmlElement.GetAttribute("id"));
                 MethodResponse response = new MethodResponse();
                 // The incoming call's id is echoed in the reply, so the remote side can match it.
-                ExecuteCall(call, ref response);
+                try
+                {
+                    ExecuteCall(call, ref response);
+                }
+                catch (Exception ex)
+                {
+                    // A failing method is answered with an error, so the caller does not wait
+                    // out its timeout.
+                    response = MethodResponse.CreateException(103, ex.Message);
+                }
                 XmlElement e = response.CreateXmlElement(xmlDoc, callId);
                 if (e == null)
                     throw new AssertionFailedException();
@@ -424,6 +450,12 @@ namespace TALVEVIK.RPC
                 transport.Write(buf);
                 return true;
 
+            }
+            catch (TransportException)
+            {
+                // The reply could not be written, so the connection is lost.
+                OnConnectionLost();
+                return true;
             }
             catch (Exception)
             {

@@ -27,9 +27,9 @@ namespace TALVEVIK.RPC
         // Checks name exists
         public bool IsValid()
         {
-            // Throws when methodName is null, as it is after the parameterless constructor until a
+            // False while methodName is null, as it is after the parameterless constructor until a
             // load sets it.
-            return (methodName.Length > 0);
+            return (methodName != null && methodName.Length > 0);
         }
 
         public string GetMethodName()

@@ -25,7 +25,7 @@ namespace TALVEVIK.RPC
         // Checks name exists
         public bool IsValid()
         {
-            return (methodName.Length > 0);
+            return (methodName != null && methodName.Length > 0);
         }
 
         public string GetMethodName()

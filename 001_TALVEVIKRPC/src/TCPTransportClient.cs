@@ -58,7 +58,9 @@ namespace TALVEVIK.RPC
                 // there.
                 buf.Seek(0, SeekOrigin.End);
                 buf.Write(inBuf.ToArray(), 0, (int)inBuf.Length);
-                inBuf = new MemoryStream();
+                // Emptied in place, so a callback already waiting for this lock writes into the
+                // stream that the next Read drains.
+                inBuf.SetLength(0);
                 return out_;
             }
         }
@@ -183,7 +185,7 @@ namespace TALVEVIK.RPC
             lock (inBuf)
             {
                 readEv.Reset();
-                inBuf = new MemoryStream();
+                inBuf.SetLength(0);
                 // Marked closed last, under the lock, with the buffer already empty.
                 connClosedEv.Set();
             }

@@ -569,7 +569,7 @@ namespace TALVEVIK.RPC
 
 				foreach ( KeyValuePair<String, Value> kv in value ) {
 					Value b;
-					if ( !v.value.TryGetValue( kv.Key, out b ) || b != kv.Value ) {
+					if ( !v.value.TryGetValue( kv.Key, out b ) || !b.Equals( kv.Value ) ) {
 						return false;
 					}
 				}
@@ -635,13 +635,13 @@ namespace TALVEVIK.RPC
 				}
 
 				// Both lists have the same count, so the second enumerator always advances in
-				// lockstep with the first.
+				// lockstep with the first. Items are compared by content.
 				List<Value>.Enumerator e = value.GetEnumerator();
 				List<Value>.Enumerator f = v.value.GetEnumerator();
 
 				while ( e.MoveNext() ) {
 					f.MoveNext();
-					if ( e.Current != f.Current ) {
+					if ( !e.Current.Equals( f.Current ) ) {
 						return false;
 					}
 				}
@@ -682,7 +682,7 @@ namespace TALVEVIK.RPC
 			}
 
 			public override Value.AValueData Clone() {
-				return new Value.ValueDataBytes( value );
+				return new Value.ValueDataBytes( (byte[])value.Clone() );
 			}
 
 			public override Type.TypeDef GetValueDataType() {

@@ -22,44 +22,46 @@ namespace monitor
 			// The file must exist; a missing file throws before any dictionary is built.
 			StreamReader configFileReader = new StreamReader(configFile);
 				
-			// Key lines before the first section header use section "", which was never added, so
-			// indexing it throws.
-			string section = "";
-			string line = string.Empty;
+			// The reader is closed even when a line throws.
+			try {
+				// Key lines before the first section header go to section "", which is added for them.
+				string section = "";
+				string line = string.Empty;
 
-			while (line != null) {
+				while (line != null) {
 
-				line = configFileReader.ReadLine();
+					line = configFileReader.ReadLine();
 
-				if (line == null) {
-					break;
-				}
+					if (line == null) {
+						break;
+					}
 
-				line = line.Trim();
+					line = line.Trim();
 
-				if (line.StartsWith("[") && line.EndsWith("]")) {
+					if (line.StartsWith("[") && line.EndsWith("]")) {
 
-					section = line.Substring(1, line.Length - 2);
-					// A repeated section header throws, because Add rejects duplicate keys.
-					iniFile.iniFileDictionary.Add(section, new Dictionary<string, string>());
+						section = line.Substring(1, line.Length - 2);
+						// A repeated section header throws, because Add rejects duplicate keys.
+						iniFile.iniFileDictionary.Add(section, new Dictionary<string, string>());
 
-				} else {
+					} else {
 
-					int index = line.IndexOf("=");
+						int index = line.IndexOf("=");
 
-					if (index != -1) {
+						if (index != -1) {
 							
-						string key = line.Substring(0, index);
-						// Only the first '=' splits; "a=b=c" gives key "a", value "b=c". Key and
-						// value are not trimmed.
-						string value = line.Substring(index + 1, line.Length - index - 1);
+							string key = line.Substring(0, index);
+							// Only the first '=' splits; "a=b=c" gives key "a", value "b=c". Key and
+							// value are not trimmed.
+							string value = line.Substring(index + 1, line.Length - index - 1);
 
-						iniFile.iniFileDictionary [section] [key] = value;
+							iniFile.SetValue(section, key, value);
+						}
 					}
 				}
+			} finally {
+				configFileReader.Close();
 			}
-
-			configFileReader.Close();
 
 			return iniFile;
 		}

@@ -56,9 +56,10 @@ namespace monitor
 
 		private bool serviceFound = false;
 		/// <summary>
-		/// -1 disables clearing of the message box; see AddMessage.
+		/// -1 disables clearing of the message box; see AddMessage. It stays so until the settings
+		/// are read, so that validation messages logged while loading them are kept.
 		/// </summary>
-		private int clearMessagesLineCount = 0;
+		private int clearMessagesLineCount = -1;
 		/// <summary>
 		/// Last shown states. The poller compares against these so it logs only changes.
 		/// </summary>
@@ -153,7 +154,9 @@ namespace monitor
 			// AutoReset is off and the elapsed handler restarts the timer itself. Polls therefore
 			// never overlap, and each interval counts from the end of the previous poll.
 			this.statisticsPoller.AutoReset = false;
-			this.richTextBoxMessages.Text = string.Format(I18N._("{0} Monitor has started", ApplicationCultureInfo), this.sets.AppName);
+			// Put before any validation messages already logged while loading the settings.
+			this.richTextBoxMessages.Select(0, 0);
+			this.richTextBoxMessages.SelectedText = string.Format(I18N._("{0} Monitor has started", ApplicationCultureInfo), this.sets.AppName);
 			this.labelCopyright.Text = this.sets.AppCopyright;
 			this.clearMessagesLineCount = this.sets.ClearMessagesLineCount;
 			if(loadError)
@@ -212,7 +215,8 @@ namespace monitor
 			
 			// validate config file
 			System.Xml.Schema.XmlSchemaSet schemaSet = configDoc.Schemas;
-			schemaSet.Add(null, new XmlTextReader("Data" + Path.DirectorySeparatorChar.ToString() + "lcnpchkmonitorconfig.xsd"));
+			using(XmlTextReader schemaReader = new XmlTextReader("Data" + Path.DirectorySeparatorChar.ToString() + "lcnpchkmonitorconfig.xsd"))
+				schemaSet.Add(null, schemaReader);
 			System.Xml.Schema.ValidationEventHandler veh = new System.Xml.Schema.ValidationEventHandler(ValidationEventHandler);
 			// Validation problems are only logged through ValidationEventHandler; loading
 			// continues with the document as read.
@@ -340,7 +344,8 @@ namespace monitor
 
 				// validate config file
 				System.Xml.Schema.XmlSchemaSet schemaSet = xmlDoc.Schemas;
-				schemaSet.Add(null, new XmlTextReader("Data" + Path.DirectorySeparatorChar.ToString() + "lcnpchkmonitorconfig.xsd"));
+				using(XmlTextReader schemaReader = new XmlTextReader("Data" + Path.DirectorySeparatorChar.ToString() + "lcnpchkmonitorconfig.xsd"))
+					schemaSet.Add(null, schemaReader);
 				System.Xml.Schema.ValidationEventHandler veh = new System.Xml.Schema.ValidationEventHandler(ValidationEventHandler);
 				xmlDoc.Validate(veh);
 
@@ -598,8 +603,10 @@ namespace monitor
 						throw new Exception(I18N._("PCHK configuration was not completed.", ApplicationCultureInfo));
 					}
 					// Sent through the local client, because myClient is not assigned until the
-					// setup calls have finished.
-					this.SetPchkSettings(newPchkSettings, client);
+					// setup calls have finished. Without the new user the PCHK stays unconfigured,
+					// so a failure aborts the connect.
+					if(!this.SetPchkSettings(newPchkSettings, client))
+						throw new Exception(I18N._("PCHK configuration was not completed.", ApplicationCultureInfo));
 					this.SetPchkRtcSyncSettings(newPchkRtcSyncSettings, client);
 				}
 
@@ -683,10 +690,12 @@ namespace monitor
 					statisticsPoller.Stop();
 	
 					// disconnect client
+					// A failure is reported, and the client is still dropped and the message thread
+					// ended, so a later connect does not start a second one.
 					if(this.myClient.Disconnect())
 						AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Green, I18N._("Disconnected from PCHK configuration", ApplicationCultureInfo));
 					else
-						throw new Exception(I18N._("Disconnecting from PCHK configuration failed.", ApplicationCultureInfo));
+						AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Red, I18N._("Disconnecting from PCHK configuration failed.", ApplicationCultureInfo));
 						
 					// terminate thread
 					this.messageThreadTermEv.Set();
@@ -1011,8 +1020,11 @@ namespace monitor
 				try
 				{
 					// Enter in the address or port box applies both values to the service
-					// controller. It also drops the connection so the next Connect uses them.
-					this.serviceController.ServiceName = this.textBoxServiceName.Text;
+					// controller. It also drops the connection so the next Connect uses them. A
+					// name shown without its "TALVEVIK-" prefix (see UpdateService) is not applied,
+					// so the controller keeps its real name.
+					if(this.textBoxServiceName.Text != this.serviceController.ServiceName.Replace("TALVEVIK-", ""))
+						this.serviceController.ServiceName = this.textBoxServiceName.Text;
 					this.SetServiceMachineName(this.textBoxServerAddress.Text);
 				}
 				catch(Exception ex)
@@ -1222,9 +1234,10 @@ namespace monitor
 			catch(Exception)
 			{
 			}
-			// Restart even after a failed poll. With AutoReset off, this is the only place the
-			// next poll is scheduled.
-			this.statisticsPoller.Start();
+			// Restart even after a failed poll, but not once the client is gone. With AutoReset
+			// off, this is the only place the next poll is scheduled; Connect starts it again.
+			if(this.myClient != null)
+				this.statisticsPoller.Start();
 		}
 
 		// IMainFormCallback
@@ -1344,15 +1357,17 @@ namespace monitor
 			lock(this.messages)
 			{
 				// When the queue is full the oldest entry is dropped, so at most 128 messages
-				// wait. The semaphore count is then already 128 and Release throws
-				// SemaphoreFullException, which is swallowed. This keeps the count equal to the
-				// number of queued entries.
-				if(this.messages.Count == MAXMESSAGEQUEUELENGTH)
+				// wait. The new entry then takes over the dropped one's count and the semaphore is
+				// not released. This keeps the count equal to the number of queued entries, even
+				// while the message thread holds a count whose entry it has not yet removed.
+				bool full = (this.messages.Count == MAXMESSAGEQUEUELENGTH);
+				if(full)
 					this.messages.RemoveFirst();
 				this.messages.AddLast(new TextMessage(timeStamp, header, color, message));
 				try
 				{
-					this.messagesSem.Release();
+					if(!full)
+						this.messagesSem.Release();
 				}
 				catch(SemaphoreFullException)
 				{

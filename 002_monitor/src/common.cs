@@ -179,9 +179,10 @@ namespace monitor
 			param1.Add("majorVersion", 1);
 			param1.Add("minorVersion", 1);
 			parameters.Add(param1);
-			if (SendCall(new Call("lcnpchk.connect", parameters), out methodResponse, timeoutMSec) == false)
-			{ return false; }
-			return (!methodResponse.IsException());
+			// A failed handshake closes the connection again.
+			if (SendCall(new Call("lcnpchk.connect", parameters), out methodResponse, timeoutMSec) == false || methodResponse.IsException())
+			{ Disconnect(); return false; }
+			return true;
 		}
 	}
 
