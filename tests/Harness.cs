@@ -28,6 +28,15 @@ namespace tests
 			return dir;
 		}
 
+		/// <summary>A new config folder whose monitor config file holds the given text.</summary>
+		public static string ConfigDirWith(string config)
+		{
+			string dir = NewTempDir();
+			Directory.CreateDirectory(Path.Combine(dir, "TALVEVIK-PCHK Monitor"));
+			File.WriteAllText(Path.Combine(dir, "TALVEVIK-PCHK Monitor", "lcnpchkmonitorconfig.xml"), config);
+			return dir;
+		}
+
 		public static void WaitFor(Func<bool> condition, string what, int timeoutMs = 20000)
 		{
 			Stopwatch sw = Stopwatch.StartNew();

@@ -21,9 +21,7 @@ namespace tests
 				Assert.Equal("TALVEVIK-PCHK  Monitor", m.Ui(() => m.Form.Text));
 				Assert.NotNull(m.Ui(() => m.Form.Icon));
 			}
-			string configDir = Paths.NewTempDir();
-			Directory.CreateDirectory(Path.Combine(configDir, "TALVEVIK-PCHK Monitor"));
-			File.WriteAllText(Path.Combine(configDir, "TALVEVIK-PCHK Monitor", "lcnpchkmonitorconfig.xml"), "<TalvevikPchkMonitorConfiguration><General/></TalvevikPchkMonitorConfiguration>");
+			string configDir = Paths.ConfigDirWith("<TalvevikPchkMonitorConfiguration><General/></TalvevikPchkMonitorConfiguration>");
 			using(Monitor m = new Monitor(configDir))
 			{
 				m.WaitMessage("Error while loading Monitor settings. Defaults are used.");
@@ -36,9 +34,7 @@ namespace tests
 		{
 			Monitor.SetService(ServiceControllerStatus.Stopped);
 			// With another AppName the service is shown without its "TALVEVIK-" prefix.
-			string configDir = Paths.NewTempDir();
-			Directory.CreateDirectory(Path.Combine(configDir, "TALVEVIK-PCHK Monitor"));
-			File.WriteAllText(Path.Combine(configDir, "TALVEVIK-PCHK Monitor", "lcnpchkmonitorconfig.xml"),
+			string configDir = Paths.ConfigDirWith(
 				File.ReadAllText(Path.Combine(Paths.MonitorDir, "Data", "defaultConfig.xml")).Replace("<AppName>TALVEVIK-PCHK </AppName>", "<AppName>OEM-PCHK </AppName>"));
 			using(Monitor m = new Monitor(configDir))
 			{
