@@ -8,6 +8,6 @@ shift
 ip link set lo up; ip link set lo multicast on; ip route add 224.0.0.0/4 dev lo
 mono stubs/pchk/bin/Debug/net48/pchk.exe "$@" & pchk=$!
 trap 'kill $pchk' EXIT
-cd 002_monitor/bin/Debug/net48
+cd monitor/bin/Debug/net48
 export MONO_HELP_VIEWER=xchm MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then mono monitor.exe; else xvfb-run -a mono monitor.exe; fi

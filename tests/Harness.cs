@@ -19,7 +19,7 @@ namespace tests
 	static class Paths
 	{
 		public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-		public static readonly string MonitorDir = Path.Combine(Root, "002_monitor/bin/Debug/net48");
+		public static readonly string MonitorDir = Path.Combine(Root, "monitor/bin/Debug/net48");
 
 		public static string NewTempDir()
 		{
