@@ -436,7 +436,7 @@ namespace TALVEVIK.RPC
                 {
                     // A failing method is answered with an error, so the caller does not wait
                     // out its timeout.
-                    response = MethodResponse.CreateException(103, ex.Message);
+                    response = MethodResponse.CreateException(XmlProtocolDefs.LCNRPC_XMLPROTOCOL_EXCEPTION_ERRORCALLCANCELED, ex.Message);
                 }
                 XmlElement e = response.CreateXmlElement(xmlDoc, callId);
                 if (e == null)

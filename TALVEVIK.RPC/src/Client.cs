@@ -61,7 +61,7 @@ namespace TALVEVIK.RPC
                 {
                     // Code 102 is "method not found"; codes 100 and 101 come from
                     // Method.ExecuteCall.
-                    response = MethodResponse.CreateException(102, "Method not found.");
+                    response = MethodResponse.CreateException(XmlProtocolDefs.LCNRPC_XMLPROTOCOL_EXCEPTION_ERRORMETHODNOTFOUND, "Method not found.");
                     return;
                 }
 

@@ -122,11 +122,11 @@ namespace TALVEVIK.RPC
                 MethodResponse response = methodDelegate(paramMapping);
                 // A normal result of the wrong type is replaced by error 101.
                 if (!response.IsException() && response.GetReturnValue().GetValueType() != returnType)
-                    return MethodResponse.CreateException(101, "Invalid type returned by call \"" + methodName + "\".\n" + "Wanted: \"" + Type.TypeToString(returnType) + "\"\n" + "Got:    \"" + Type.TypeToString(response.GetReturnValue().GetValueType()) + "\"");
+                    return MethodResponse.CreateException(XmlProtocolDefs.LCNRPC_XMLPROTOCOL_EXCEPTION_ERRORINVALIDRETURNTYPE, "Invalid type returned by call \"" + methodName + "\".\n" + "Wanted: \"" + Type.TypeToString(returnType) + "\"\n" + "Got:    \"" + Type.TypeToString(response.GetReturnValue().GetValueType()) + "\"");
                 return response;
             }
             else
-                return MethodResponse.CreateException(100, "Invalid signature in call.\n" + "Wanted: \"" + CreateSig() + "\"\n" + "Got:    \"" + sig + "\"");
+                return MethodResponse.CreateException(XmlProtocolDefs.LCNRPC_XMLPROTOCOL_EXCEPTION_ERRORINVALIDSIGNATURE, "Invalid signature in call.\n" + "Wanted: \"" + CreateSig() + "\"\n" + "Got:    \"" + sig + "\"");
         }
 
         public Method Clone()
