@@ -107,10 +107,10 @@ namespace TALVEVIK.RPC
 				callsSem,
 				transport.GetConnClosedEvent()
 			};
-            int event_;
-            while ((event_ = WaitHandle.WaitAny(waitHandles)) != 0)
+            int signalledIndex;
+            while ((signalledIndex = WaitHandle.WaitAny(waitHandles)) != 0)
             {
-                switch (event_)
+                switch (signalledIndex)
                 {
                     case 1:
                         // Read
@@ -196,12 +196,12 @@ namespace TALVEVIK.RPC
                             call = it.Current.Value;
                             calls.Remove(callId);
                         }
-                        XmlElement xmlElement2 = call.CreateXmlElement(new XmlDocument(), callId);
-                        if (xmlElement2 == null) throw new AssertionFailedException();
+                        XmlElement callElement = call.CreateXmlElement(new XmlDocument(), callId);
+                        if (callElement == null) throw new AssertionFailedException();
                         try
                         {
                             MemoryStream ms = new MemoryStream();
-                            byte[] data = Encoding.UTF8.GetBytes(xmlElement2.OuterXml);
+                            byte[] data = Encoding.UTF8.GetBytes(callElement.OuterXml);
                             ms.Write(data, 0, data.Length);
                             // The zero byte marks the end of the message for the reader on the
                             // other side.

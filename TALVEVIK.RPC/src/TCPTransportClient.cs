@@ -53,7 +53,7 @@ namespace TALVEVIK.RPC
                 // Reset and drain under the lock the callback writes under. The callback sets
                 // readEv only after writing, so bytes arriving later signal again.
                 readEv.Reset();
-                bool out_ = (inBuf.Length != 0);
+                bool hasData = (inBuf.Length != 0);
                 // Appends to the end of the caller's stream, keeping any partial message already
                 // there.
                 buf.Seek(0, SeekOrigin.End);
@@ -61,7 +61,7 @@ namespace TALVEVIK.RPC
                 // Emptied in place, so a callback already waiting for this lock writes into the
                 // stream that the next Read drains.
                 inBuf.SetLength(0);
-                return out_;
+                return hasData;
             }
         }
 

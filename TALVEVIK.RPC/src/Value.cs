@@ -281,9 +281,9 @@ namespace TALVEVIK.RPC
 
 						// The XPath selects only direct child member elements. A member with an
 						// empty name attribute fails the whole load.
-						IEnumerator isme = xmlElement.SelectNodes( XmlProtocolDefs.LCNRPC_XMLPROTOCOL_STRUCTMEMBER ).GetEnumerator();
-						while ( isme.MoveNext() ) {
-							s = ( (XmlElement)isme.Current ).GetAttribute(
+						IEnumerator memberEnumerator = xmlElement.SelectNodes( XmlProtocolDefs.LCNRPC_XMLPROTOCOL_STRUCTMEMBER ).GetEnumerator();
+						while ( memberEnumerator.MoveNext() ) {
+							s = ( (XmlElement)memberEnumerator.Current ).GetAttribute(
 								XmlProtocolDefs.LCNRPC_XMLPROTOCOL_STRUCTMEMBER_NAMEATTR );
 							if ( s.Length == 0 ) {
 								return false;
@@ -291,7 +291,7 @@ namespace TALVEVIK.RPC
 
 							// Takes the first value child of the member. Any further value
 							// children are ignored.
-							XmlElement ve = (XmlElement)( (XmlElement)isme.Current ).SelectSingleNode( XmlProtocolDefs.LCNRPC_XMLPROTOCOL_VALUE );
+							XmlElement ve = (XmlElement)( (XmlElement)memberEnumerator.Current ).SelectSingleNode( XmlProtocolDefs.LCNRPC_XMLPROTOCOL_VALUE );
 							if ( ve == null ) {
 								return false;
 							}
@@ -312,10 +312,10 @@ namespace TALVEVIK.RPC
 
 						// Direct value children are read in document order, so item order survives
 						// the round trip.
-						IEnumerator ive = xmlElement.SelectNodes( XmlProtocolDefs.LCNRPC_XMLPROTOCOL_VALUE ).GetEnumerator();
-						while ( ive.MoveNext() ) {
+						IEnumerator itemEnumerator = xmlElement.SelectNodes( XmlProtocolDefs.LCNRPC_XMLPROTOCOL_VALUE ).GetEnumerator();
+						while ( itemEnumerator.MoveNext() ) {
 							Value v = new Value();
-							if ( !v.LoadFromXmlElement( (XmlElement)ive.Current ) ) {
+							if ( !v.LoadFromXmlElement( (XmlElement)itemEnumerator.Current ) ) {
 								return false;
 							}
 
