@@ -523,11 +523,11 @@ namespace monitor
 				}
 
 				// get PCHK configuration
-				MethodResponse mRes1;
-				if(!client.SendCall(new Call("lcnpchk.getSettings", new Vector<Value>()), out mRes1))
+				MethodResponse getSettingsResponse;
+				if(!client.SendCall(new Call("lcnpchk.getSettings", new Vector<Value>()), out getSettingsResponse))
 					throw new Exception(string.Format(I18N._("Get settings from PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
-				if(mRes1.IsException())
-					throw new Exception(string.Format(I18N._("Get settings from PCHK failed: {0}", ApplicationCultureInfo), I18N._(mRes1.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo)));
+				if(getSettingsResponse.IsException())
+					throw new Exception(string.Format(I18N._("Get settings from PCHK failed: {0}", ApplicationCultureInfo), I18N._(getSettingsResponse.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo)));
 
 				// get license state
 				this.pchkLicenseInfo = ReadLicenseInfo(client);
@@ -563,21 +563,21 @@ namespace monitor
 
 				// update monitor configuration data
 				this.ApplyPchkSettings(	new PchkSettings(	this.pchkSettings.User,
-															mRes1.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["TALVEVIKComPort"].GetAsString(),
-															mRes1.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["hostComPort"].GetAsString(),
-															mRes1.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["hostTCPPort"].GetAsInt(),
-															mRes1.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["hostId"].GetAsInt(),
-															mRes1.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["inactivityTimeoutSec"].GetAsInt(),
-															mRes1.GetReturnValue().GetAsStruct()["OS"].GetAsString(),
-															mRes1.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["language"].GetAsString(),
-															mRes1.GetReturnValue().GetAsStruct()["supportsFirmwareUpdate"].GetAsBool(),
-															mRes1.GetReturnValue().GetAsStruct()["serverString"].GetAsString()));
+															getSettingsResponse.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["TALVEVIKComPort"].GetAsString(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["hostComPort"].GetAsString(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["hostTCPPort"].GetAsInt(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["hostId"].GetAsInt(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["inactivityTimeoutSec"].GetAsInt(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["OS"].GetAsString(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["settings"].GetAsStruct()["language"].GetAsString(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["supportsFirmwareUpdate"].GetAsBool(),
+															getSettingsResponse.GetReturnValue().GetAsStruct()["serverString"].GetAsString()));
 				this.ApplyPchkRtcSyncSettings(pchkRtcSyncSettings);
 				AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Green, I18N._("Get PCHK settings succeeded", ApplicationCultureInfo));
 				AddMessage(I18N._("[Monitor]", ApplicationCultureInfo), Color.Green, I18N._("Connected to ", ApplicationCultureInfo) + this.pchkSettings.ServerString);
 
 				// show config dialog if necessary
-				if(mRes1.GetReturnValue().GetAsStruct()["noUser"].GetAsBool())
+				if(getSettingsResponse.GetReturnValue().GetAsStruct()["noUser"].GetAsBool())
 				{
 					// A PCHK without any user must be configured before use. Cancelling the dialog
 					// aborts the connect through the catch below.
@@ -843,37 +843,37 @@ namespace monitor
 		{
 			try
 			{
-				Map<string, Value> arg3 = new Map<string, Value>();
+				Map<string, Value> args = new Map<string, Value>();
 				// These strings must match the ones parsed in Connect. Auto-detect stands for
 				// RtcSyncType.LCNRTCSYNC_UNKNOWN.
 				switch(pchkRtcSyncSettings.RtcSyncType)
 				{
 					case (RtcSyncType.LCNRTCSYNC_UNKNOWN):
-						arg3.Add("type", "SyncAutoDetect");
+						args.Add("type", "SyncAutoDetect");
 						break;
 					case (RtcSyncType.LCNRTCSYNC_DISABLED):
-						arg3.Add("type", "SyncDisabled");
+						args.Add("type", "SyncDisabled");
 						break;
 					case (RtcSyncType.LCNRTCSYNC_SYSTEMTIME):
-						arg3.Add("type", "SyncSystemTime");
+						args.Add("type", "SyncSystemTime");
 						break;
 					case (RtcSyncType.LCNRTCSYNC_NTPTIME):
-						arg3.Add("type", "SyncNtpTime");
+						args.Add("type", "SyncNtpTime");
 						break;
 				}
-				arg3.Add("addressWithOptPort", pchkRtcSyncSettings.RtcSyncNtpAddressWithOptPort);
+				args.Add("addressWithOptPort", pchkRtcSyncSettings.RtcSyncNtpAddressWithOptPort);
 				
 				MethodResponse response;
 				lock(myClient)
 				{
 					if(this.isLocalConnection && this.supportsLocalMethods)
 					{
-						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettingsLocal", (new ValuesCreator() | (Value)arg3).Get()), out response))
+						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettingsLocal", (new ValuesCreator() | (Value)args).Get()), out response))
 							throw new Exception(string.Format(I18N._("Set RTC-Sync settings in PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 					}
 					else
 					{
-						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettings", (new ValuesCreator() | (Value)this.pchkSettings.User | (Value)arg3).Get()), out response))
+						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettings", (new ValuesCreator() | (Value)this.pchkSettings.User | (Value)args).Get()), out response))
 							throw new Exception(string.Format(I18N._("Set RTC-Sync settings in PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 					}
 				}
@@ -1001,8 +1001,8 @@ namespace monitor
 		private string ShowPchkLoginDialog(string user)
 		{
 			UserLoginFormParams userLoginFormParams = new UserLoginFormParams(user);
-			UserLoginForm mlf = new UserLoginForm(this, userLoginFormParams);
-			if(mlf.ShowDialog(this) == DialogResult.OK)
+			UserLoginForm userLoginForm = new UserLoginForm(this, userLoginFormParams);
+			if(userLoginForm.ShowDialog(this) == DialogResult.OK)
 				return userLoginFormParams.User;
 			else
 				return "";
@@ -1433,7 +1433,7 @@ namespace monitor
 		
 		private void ToolStripLocaleElementClick(object sender, System.EventArgs e)
 		{
-			MyToolStripItem mid = (MyToolStripItem)sender;
+			MyToolStripItem toolStripItem = (MyToolStripItem)sender;
 			
 			// write setting to PCHK
 			if(this.myClient != null)
@@ -1441,13 +1441,13 @@ namespace monitor
 				// The language is also sent to a connected PCHK, but only after login succeeds.
 				if(this.LoginIntoPchk())
 				{
-					this.pchkSettings.Language = mid.CultureInfo.TwoLetterISOLanguageName;
+					this.pchkSettings.Language = toolStripItem.CultureInfo.TwoLetterISOLanguageName;
 					this.SetPchkSettings(this.pchkSettings, this.myClient);
 				}
 			}
 			
 			// Stored for saving at close, even when the live switch below is skipped.
-			sets.CultureInfo = mid.CultureInfo;
+			sets.CultureInfo = toolStripItem.CultureInfo;
 
 			// restart GUI to switch between cultures
 			if (ApplicationCultureInfo.TwoLetterISOLanguageName != "en")
@@ -1462,9 +1462,9 @@ namespace monitor
 			}
 
 			// update GUI
-			ApplicationCultureInfo = mid.CultureInfo;
-			ApplicationLanguagePath = mid.Dir;
-			this.buttonLocale.ImageIndex = mid.MyImageIndex;
+			ApplicationCultureInfo = toolStripItem.CultureInfo;
+			ApplicationLanguagePath = toolStripItem.Dir;
+			this.buttonLocale.ImageIndex = toolStripItem.MyImageIndex;
 
 			monitor.GNUGettextFormTranslator.TranslateControl(this, ApplicationCultureInfo, true);
 		}

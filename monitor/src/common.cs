@@ -175,10 +175,10 @@ namespace monitor
 
 			MethodResponse methodResponse;
 			Vector<Value> parameters = new Vector<Value>();
-			Map<string, Value> param1 = new Map<string, Value>();
-			param1.Add("majorVersion", 1);
-			param1.Add("minorVersion", 1);
-			parameters.Add(param1);
+			Map<string, Value> version = new Map<string, Value>();
+			version.Add("majorVersion", 1);
+			version.Add("minorVersion", 1);
+			parameters.Add(version);
 			// A failed handshake closes the connection again.
 			if (SendCall(new Call("lcnpchk.connect", parameters), out methodResponse, timeoutMSec) == false || methodResponse.IsException())
 			{ Disconnect(); return false; }
@@ -205,12 +205,12 @@ namespace monitor
 		{
 			try
 			{
-				MyUdpClient receive = (MyUdpClient)ar.AsyncState;
-				IPEndPoint localEp = (IPEndPoint)receive.Client.LocalEndPoint;
+				MyUdpClient udpClient = (MyUdpClient)ar.AsyncState;
+				IPEndPoint remoteEp = (IPEndPoint)udpClient.Client.LocalEndPoint;
 
-				byte[] bytes = receive.EndReceive(ar, ref localEp);
+				byte[] bytes = udpClient.EndReceive(ar, ref remoteEp);
 
-				if (callback(bytes, lastRequestId, localEp))
+				if (callback(bytes, lastRequestId, remoteEp))
 				{ BeginReceive(new AsyncCallback(ReceiveCallback), ar.AsyncState); }
 			}
 			catch (Exception)
@@ -463,8 +463,8 @@ namespace monitor
 		public static string GenerateUserString(string username, string password)
 		{
 			byte[] passwordBytes = new System.Text.UTF8Encoding().GetBytes(password);
-			MD5CryptoServiceProvider x = new MD5CryptoServiceProvider();
-			byte[] hash = x.ComputeHash(passwordBytes);
+			MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+			byte[] hash = md5.ComputeHash(passwordBytes);
 			string userHashString = "";
 			foreach (byte b in hash) { userHashString += b.ToString("x2"); }
 			return username + ":" + userHashString;
