@@ -628,7 +628,7 @@ namespace monitor
 				this.messageThread.Start();
 
 				// start statistics poller
-				this.statisticsPoller.Interval = (double)this.sets.StatisticsPollIntervalMs;
+				this.statisticsPoller.Interval = this.sets.StatisticsPollIntervalMs;
 				// The interval comes from the config, in milliseconds.
 				this.statisticsPoller.Start();
 
@@ -654,8 +654,7 @@ namespace monitor
 			// Called from the message thread as it ends, so it moves onto the UI thread first.
 			if(this.InvokeRequired)
 			{
-				MethodInvoker invoker = new MethodInvoker(DisconnectResetGui);
-				this.Invoke(invoker);
+				this.Invoke(new MethodInvoker(DisconnectResetGui));
 				return;
 			}
 
@@ -684,7 +683,7 @@ namespace monitor
 				// Nothing is done without a client. The poller stops first so no poll uses the
 				// client during teardown. Setting the termination event lets the message thread
 				// finish and reset the GUI.
-				if(!(this.myClient == null))
+				if(this.myClient != null)
 				{
 					//disconnect statistics poller
 					statisticsPoller.Stop();
@@ -799,7 +798,6 @@ namespace monitor
 				args.Add("newUser", pchkSettings.User);
 				args.Add("clientString", "TALVEVIK-PCHK Monitor 1.1");
 				args.Add("settings", settings);
-				Value arg3 = args;
 				
 				MethodResponse response;
 				lock(myClient)
@@ -808,12 +806,12 @@ namespace monitor
 					// stored user.
 					if(this.isLocalConnection && this.supportsLocalMethods)
 					{
-						if(!myClient.SendCall(new Call("lcnpchk.setSettingsLocal", (new ValuesCreator() | arg3).Get()), out response))
+						if(!myClient.SendCall(new Call("lcnpchk.setSettingsLocal", (new ValuesCreator() | args).Get()), out response))
 							throw new Exception(string.Format(I18N._("Set settings in PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 					}
 					else
 					{
-						if(!myClient.SendCall(new Call("lcnpchk.setSettings", (new ValuesCreator() | (Value)this.pchkSettings.User | arg3).Get()), out response))
+						if(!myClient.SendCall(new Call("lcnpchk.setSettings", (new ValuesCreator() | this.pchkSettings.User | args).Get()), out response))
 							throw new Exception(string.Format(I18N._("Set settings in PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 					}
 				}
@@ -868,12 +866,12 @@ namespace monitor
 				{
 					if(this.isLocalConnection && this.supportsLocalMethods)
 					{
-						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettingsLocal", (new ValuesCreator() | (Value)args).Get()), out response))
+						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettingsLocal", (new ValuesCreator() | args).Get()), out response))
 							throw new Exception(string.Format(I18N._("Set RTC-Sync settings in PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 					}
 					else
 					{
-						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettings", (new ValuesCreator() | (Value)this.pchkSettings.User | (Value)args).Get()), out response))
+						if(!myClient.SendCall(new Call("lcnpchk.setRtcSyncSettings", (new ValuesCreator() | this.pchkSettings.User | args).Get()), out response))
 							throw new Exception(string.Format(I18N._("Set RTC-Sync settings in PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 					}
 				}
@@ -909,7 +907,7 @@ namespace monitor
 				MethodResponse response;
 				lock(this.myClient)
 				{
-					if(!this.myClient.SendCall(new Call("lcnpchk.sendMessage", (new ValuesCreator() | (Value)message).Get()), out response))
+					if(!this.myClient.SendCall(new Call("lcnpchk.sendMessage", (new ValuesCreator() | message).Get()), out response))
 						throw new Exception(string.Format(I18N._("Send message to PCHK failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 				}
 					
@@ -928,8 +926,7 @@ namespace monitor
 		{
 			if(this.labelTALVEVIKConnState.InvokeRequired)
 			{
-				UpdateTALVEVIKConnectionStateDelegate uca = new UpdateTALVEVIKConnectionStateDelegate(UpdateTALVEVIKConnectionState);
-				this.Invoke(uca, new object[]{talvevikConnected});
+				this.Invoke(new UpdateTALVEVIKConnectionStateDelegate(UpdateTALVEVIKConnectionState), new object[]{talvevikConnected});
 				return;
 			}
 			
@@ -941,8 +938,7 @@ namespace monitor
 		{
 			if(this.labelHostConnState.InvokeRequired)
 			{
-				UpdateNumHostConnectionsDelegate uca = new UpdateNumHostConnectionsDelegate(UpdateNumHostConnections);
-				this.Invoke(uca, new object[]{numHostConnections});
+				this.Invoke(new UpdateNumHostConnectionsDelegate(UpdateNumHostConnections), new object[]{numHostConnections});
 				return;
 			}
 
@@ -966,8 +962,7 @@ namespace monitor
 		{
 			if(this.listViewStats.InvokeRequired)
 			{
-				UpdateStatisticsDelegate ma = new UpdateStatisticsDelegate(UpdateStatistics);
-				this.Invoke(ma, new object[]{values});
+				this.Invoke(new UpdateStatisticsDelegate(UpdateStatistics), new object[]{values});
 			}
 			else
 			{
@@ -1040,7 +1035,7 @@ namespace monitor
 		private void buttonSettings_Click(object sender, System.EventArgs e)
 		{
 			// The dialog gets copies, so nothing changes unless OK is pressed.
-			PchkSettings newPchkSettings = (PchkSettings)pchkSettings.Clone();
+			PchkSettings newPchkSettings = pchkSettings.Clone();
 			PchkRtcSyncSettings newPchkRtcSyncSettings = (PchkRtcSyncSettings)pchkRtcSyncSettings.Clone();
 			ConfigForm configForm = new ConfigForm(this, newPchkSettings, newPchkRtcSyncSettings, this.pchkLicenseInfo, false);
 			if(configForm.ShowDialog(this) == DialogResult.OK)
@@ -1257,7 +1252,7 @@ namespace monitor
 			MethodResponse response;
 			lock(myClient)
 			{
-				if(!myClient.SendCall(new Call("lcnpchk.setProductKey", (new ValuesCreator() | (Value)licensee | (Value)key).Get()), out response))
+				if(!myClient.SendCall(new Call("lcnpchk.setProductKey", (new ValuesCreator() | licensee | key).Get()), out response))
 					throw new Exception(string.Format(I18N._("Failed to set product key in PCHK: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 			}
 					
@@ -1283,7 +1278,7 @@ namespace monitor
 			MethodResponse response;
 			lock(myClient)
 			{
-				if(!myClient.SendCall(new Call("lcnpchk.addUpgradeKey", (new ValuesCreator() | (Value)licensee | (Value)key).Get()), out response))
+				if(!myClient.SendCall(new Call("lcnpchk.addUpgradeKey", (new ValuesCreator() | licensee | key).Get()), out response))
 					throw new Exception(string.Format(I18N._("Failed to add upgrade key in PCHK: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 			}
 					
@@ -1317,8 +1312,7 @@ namespace monitor
 			// instead, which returns without waiting.
 			if(this.InvokeRequired)
 			{
-				AddMessageDelegate amd = new AddMessageDelegate(AddMessage);
-				this.Invoke(amd, new object[]{timeStamp, header, color, message});
+				this.Invoke(new AddMessageDelegate(AddMessage), new object[]{timeStamp, header, color, message});
 			}
 			else
 			{
@@ -1542,7 +1536,7 @@ namespace monitor
 							{
 								MethodResponse response;
 								// Always sends the stored user; this call has no local variant.
-								if(!this.myClient.SendCall(new Call("lcnpchk.updateFirmware", (new ValuesCreator() | (Value)this.pchkSettings.User | (Value)firmwareData).Get()), out response))
+								if(!this.myClient.SendCall(new Call("lcnpchk.updateFirmware", (new ValuesCreator() | this.pchkSettings.User | firmwareData).Get()), out response))
 									throw new Exception(string.Format(I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._("Call could not be sent.", ApplicationCultureInfo)));
 								if(response.IsException())
 									throw new Exception(string.Format(I18N._("Update firmware failed: {0}", ApplicationCultureInfo), I18N._(response.GetReturnValue().GetAsStruct()["t"].GetAsString(), ApplicationCultureInfo)));

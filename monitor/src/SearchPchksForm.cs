@@ -39,7 +39,7 @@ namespace monitor
 					this.udpClient = new MyUdpClient(new IPEndPoint(IPAddress.Parse(MULTICASTGROUP), this.pchkPort), ReceiveCallback);
 				// The request is an RPC call element without the zero byte; answers carry its id.
 				string requestId = Guid.NewGuid().ToString();
-				XmlElement call = new Call("lcnpchk.search", (new ValuesCreator() | (Value)requestId).Get()).CreateXmlElement(new XmlDocument(), 0);
+				XmlElement call = new Call("lcnpchk.search", (new ValuesCreator() | requestId).Get()).CreateXmlElement(new XmlDocument(), 0);
 				this.udpClient.Send(Encoding.UTF8.GetBytes(call.OuterXml), requestId);
 			}
 			catch(Exception ex)
